@@ -1,0 +1,7 @@
+using System.Management;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
+
+namespace JALRERIX.CF
+{
+}

@@ -1,0 +1,6 @@
+using System.IO.Ports;
+using JALRERIX.CF;
+
+namespace JALRERIX.CF
+{
+}

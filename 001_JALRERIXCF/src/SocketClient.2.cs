@@ -1,0 +1,7 @@
+using System.Net.Sockets;
+using JALRERIX.CF;
+using System.Timers;
+
+namespace JALRERIX.CF
+{
+}
