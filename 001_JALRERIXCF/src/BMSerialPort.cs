@@ -112,7 +112,7 @@ namespace JALRERIX.CF
                 //设置串口参数
                 SerialPortProperty setting = _PortInfo as SerialPortProperty;
                 _sPort.BaudRate = setting.BaudRate;
-                _sPort.DataBits = setting.Databits;
+                _sPort.DataBits = setting.DataBits;
                 _sPort.Parity = setting.Parity;
                 _sPort.StopBits = setting.StopBits;
                 _sPort.PortName = setting.PortName;

@@ -15,13 +15,18 @@ namespace JALRERIX.CF
             // A null portInfo throws here.
             switch (portInfo.CommType)
             {
-                case CommType.Serial: return new BMSerialPort();
-                // Tcp, Udp and unknown types give null, so callers must check the result.
-                case CommType.Tcp: return null;
-                case CommType.Udp: return null;
+                case CommType.SerialPort: return new BMSerialPort();
+                case CommType.SocketServer: return new SocketServer();
+                case CommType.SocketClient: return new SocketClient();
+                case CommType.UdpServer: return new UDPServer();
+                case CommType.PipeServer: return new PipeServer();
+                case CommType.PipeClient: return new PipeClient();
+                case CommType.ShareMem: return new ShareMem();
                 // The channel comes back without settings; the caller assigns PortInfo before
                 // Initialization.
                 case CommType.Http: return new HttpRequest();
+                // Types with no channel class (IOCard, USB, TransImage*) give null, so callers must
+                // check the result.
                 default: return null;
             }
         }

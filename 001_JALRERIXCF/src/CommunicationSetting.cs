@@ -13,6 +13,8 @@ namespace JALRERIX.CF
         #region Fields
 
         private CommType _CommType;
+        private string _CommName;
+        private bool _CommParaVolatility;
 
         #endregion Fields
 
@@ -23,6 +25,20 @@ namespace JALRERIX.CF
             get { return _CommType; }
 
             set { _CommType = value; }
+        }
+
+        public string CommName
+        {
+            get { return _CommName; }
+
+            set { _CommName = value; }
+        }
+
+        public bool CommParaVolatility
+        {
+            get { return _CommParaVolatility; }
+
+            set { _CommParaVolatility = value; }
         }
 
         #endregion Public Properties
@@ -51,7 +67,7 @@ namespace JALRERIX.CF
         #region Fields
 
         private string _URL = "http://localhost/";
-        private RequestMethod _RequestMethod = RequestMethod.Post;
+        private RequestMethod _RequestMethod = RequestMethod.POST;
 
         #endregion Fields
 
@@ -101,7 +117,7 @@ namespace JALRERIX.CF
         public override void Reset()
         {
             URL = "http://localhost/";
-            requestMethod = RequestMethod.Post;
+            requestMethod = RequestMethod.POST;
         }
 
         #endregion Public Methods

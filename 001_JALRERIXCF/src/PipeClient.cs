@@ -127,6 +127,7 @@ namespace JALRERIX.CF
                         {
                             rec.Add((byte)item);
                         }
+                        _result.AddRange(rec);
                         // The handler runs on a pool thread so a slow subscriber cannot stall
                         // reading; events for successive lines may therefore arrive out of order.
                         Task.Run(() => _messageReceived?.Invoke(this, new CommArges(rec.ToArray(), this)));
@@ -191,7 +192,7 @@ namespace JALRERIX.CF
         /// <returns></returns>
         public byte[] Read(byte[] cmd)
         {
-            // _result is replaced but nothing in this class adds to it, so Read returns the bytes
+            // The reader thread adds what it receives to _result, so Read returns the bytes
             // collected into this fresh list after the wait.
             _result = new List<byte>();
             try
@@ -204,6 +205,21 @@ namespace JALRERIX.CF
             {
                 Log.NLogDebug($"{CommType.GetDescription()},发送数据错误,{ex.Message}");
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// 释放管道，使阻塞在读取上的线程退出，并等待线程结束
+        /// </summary>
+        private void DisposeReadThread()
+        {
+            // 写入流先写出并释放（随之关闭管道），再释放管道
+            _sw?.Dispose();
+            _sw = null;
+            _pipeClient?.Dispose();
+            if (revThread != null && revThread != Thread.CurrentThread)
+            {
+                revThread.Join(1000);
             }
         }
 

@@ -121,7 +121,15 @@ namespace JALRERIX.CF
             //等待连接
             Log.NLogDebug($"等待连接..");
             // Blocks the wait thread until one client connects; only that single client is served.
-            _pipeServer.WaitForConnection();
+            try
+            {
+                _pipeServer.WaitForConnection();
+            }
+            catch (Exception) when (_isQuit)
+            {
+                //关闭时释放管道，WaitForConnection 抛出异常，结束等待
+                return;
+            }
             Log.NLogDebug($"连接成功");
             revThread = new Thread(_revThread);
             revThread.Name = "PipeServer接收";
@@ -155,6 +163,7 @@ namespace JALRERIX.CF
                             // survive unchanged.
                             rec.Add((byte)item);
                         }
+                        _result.AddRange(rec);
                         // Handlers run on pool threads, so events for successive lines may be
                         // delivered out of order.
                         Task.Run(() => _messageReceived?.Invoke(this, new CommArges(rec.ToArray(), this)));
@@ -204,6 +213,23 @@ namespace JALRERIX.CF
                 {
                     _sr.Dispose();
                     _sr = null;
+                }
+            }
+        }
+        /// <summary>
+        /// 释放管道，使阻塞在等待连接或读取上的线程退出，并等待线程结束
+        /// </summary>
+        private void DisposeReadThread()
+        {
+            // 写入流先写出并释放（随之关闭管道），再释放管道
+            _sw?.Dispose();
+            _sw = null;
+            _pipeServer?.Dispose();
+            foreach (Thread thread in new[] { _waitThread, revThread })
+            {
+                if (thread != null && thread != Thread.CurrentThread)
+                {
+                    thread.Join(1000);
                 }
             }
         }

@@ -97,7 +97,7 @@ namespace JALRERIX.CF
         public override void Reset()
         {
             CommName = "Serial";
-            CommType = CommType.Serial;
+            CommType = CommType.SerialPort;
             // Marks these parameters as not volatile.
             CommParaVolatility = false;
             PortName = "COM1";

@@ -72,7 +72,7 @@ namespace JALRERIX.CF
         {
             // Only the communication type is restored; IpAddress, Port, ToIpAddress and ToPort
             // keep their current values after Reset.
-            Type = CommType.UDP;
+            CommType = CommType.UdpServer;
         }
     }
 }
