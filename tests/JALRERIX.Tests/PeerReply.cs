@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Threading;
 using JALRERIX.CF;
 
 namespace JALRERIX.Tests
@@ -11,6 +12,8 @@ namespace JALRERIX.Tests
     {
         public static byte[] ReadFromPeerAnswering(this IProtocolComm reader, IProtocolComm peer, string cmd, string reply)
         {
+            // The pipe readers pause 50 ms after each line and Read waits 100 ms: let both settle.
+            Thread.Sleep(100);
             EventHandler<CommArges> answer = (s, e) =>
             {
                 if (Encoding.ASCII.GetString(e.Stream) == cmd)
