@@ -33,6 +33,7 @@ namespace JALRERIX.CF
 
         public BMSerialPort()
         {
+            CommType = CommType.SerialPort;
         }
 
         #endregion Constructors
@@ -66,7 +67,8 @@ namespace JALRERIX.CF
                 if (MessageReceived != null)
                     MessageReceived(this, new CommArges(buffer, intCounter));
 
-                _result = new byte[255];
+                // Read 等待的应答
+                _result = buffer;
             }
             catch (Exception ex)
             {
@@ -84,6 +86,7 @@ namespace JALRERIX.CF
             try
             {
                 _sPort.Close();
+                IsCommOnline = false;
                 // Clearing the port makes a later SendMessage throw inside its try and return
                 // false.
                 _sPort = null;
@@ -123,6 +126,7 @@ namespace JALRERIX.CF
                 _sPort.DataReceived += new SerialDataReceivedEventHandler(Com_DataReceived);
                 _sPort.Open();
                 _result = new byte[255];
+                IsCommOnline = true;
 
                 return true;
             }
@@ -205,7 +209,14 @@ namespace JALRERIX.CF
         /// </summary>
         public byte[] Read(byte[] cmd)
         {
-            return null;
+            _result = new byte[0];
+            if (!SendMessage(cmd))
+            {
+                return null;
+            }
+            // 等待应答，最多1秒，超时返回空数组
+            System.Threading.SpinWait.SpinUntil(() => _result.Length > 0, 1000);
+            return _result;
         }
 
         #endregion Public Methods
