@@ -35,7 +35,7 @@ namespace JALRERIX.CF
         private EventHandler<CommArges> _messageReceived;            //Received message event that will be called when you receive a message.
         private string _error;                                       //Error message string.
         private bool _isCommOnline;                                  //Whether communication is correct.
-        private CommType _type;                                      //The type of communication.
+        private CommType _type = CommType.SocketClient;              //The type of communication.
         private CommunicationProperty _portInfo;                     //Communication properties.
         #endregion
 
@@ -88,12 +88,65 @@ namespace JALRERIX.CF
         /// <returns>successfully returned true , failure returns  false</returns>
         public bool Initialization()
         {
-            return true;
+            try
+            {
+                SocketProperty info = (SocketProperty)PortInfo;
+                _quitFlag = false;
+                _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                if (info.IsClientBindPort)
+                {
+                    _socket.Bind(new IPEndPoint(IPAddress.Any, info.ClientBindPort));
+                }
+                if (!connect(_socket, IPAddress.Parse(info.IpAddress), info.Port, 3000))
+                {
+                    _socket.Close();
+                    return false;
+                }
+                ThreadClient = new Thread(Recv);
+                ThreadClient.IsBackground = true;
+                ThreadClient.Start();
+                IsCommOnline = true;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                _socket?.Close();
+                return false;
+            }
         }
 
+        /// <summary>
+        /// Receives until the server closes the connection or the client is unloaded.
+        /// </summary>
         private void Recv()
         {
-
+            byte[] buffer = new byte[4096];
+            while (!_quitFlag)
+            {
+                int count;
+                try
+                {
+                    count = _socket.Receive(buffer);
+                }
+                catch (Exception)
+                {
+                    count = 0;
+                }
+                //The server closed the connection.
+                if (count == 0)
+                {
+                    break;
+                }
+                byte[] data = new byte[count];
+                Array.Copy(buffer, data, count);
+                lock (_lockResult)
+                {
+                    _result.AddRange(data);
+                }
+                _messageReceived?.Invoke(this, new CommArges(data, _socket));
+            }
+            IsCommOnline = false;
         }
         /// <summary>
         /// Unloads the communication.
@@ -101,6 +154,10 @@ namespace JALRERIX.CF
         /// <returns>If successfully returns true,failure returns false.</returns>
         public bool UnInitialization()
         {
+            _quitFlag = true;
+            IsCommOnline = false;
+            _socket?.Close();
+            ThreadClient?.Join(1000);
             return true;
         }
 
@@ -111,7 +168,16 @@ namespace JALRERIX.CF
         public bool SendMessage(byte[] stream)
         {
             bool bResult = true;
-             return bResult;
+            try
+            {
+                _socket.Send(stream);
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                bResult = false;
+            }
+            return bResult;
         }
 
         /// <summary>
@@ -119,7 +185,20 @@ namespace JALRERIX.CF
         /// </summary>
         public byte[] Read(byte[] cmd)
         {
-            return null;
+            lock (_lockResult)
+            {
+                _result.Clear();
+            }
+            if (!SendMessage(cmd))
+            {
+                return null;
+            }
+            //Wait up to one second for the reply.
+            SpinWait.SpinUntil(() => { lock (_lockResult) { return _result.Count > 0; } }, 1000);
+            lock (_lockResult)
+            {
+                return _result.ToArray();
+            }
         }
         #endregion
             
@@ -129,7 +208,18 @@ namespace JALRERIX.CF
         private bool connect(Socket socket, IPAddress address, int port, int timeoutMSec)
         {
             bool bResult = true;
-
+            TimeoutObject.Reset();
+            socket.BeginConnect(address, port, new AsyncCallback(CallBackMethod), socket);
+            if (!TimeoutObject.WaitOne(timeoutMSec, false))
+            {
+                Error = $"Connect to {address}:{port} timed out.";
+                bResult = false;
+            }
+            else if (!socket.Connected)
+            {
+                //CallBackMethod has set the error.
+                bResult = false;
+            }
             return bResult;
         }
 
@@ -138,7 +228,19 @@ namespace JALRERIX.CF
         /// </summary>
         /// <param name="asyncresult">The asyncresult.</param>
         private void CallBackMethod(IAsyncResult asyncresult)
-        {      
+        {
+            try
+            {
+                ((Socket)asyncresult.AsyncState).EndConnect(asyncresult);
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+            }
+            finally
+            {
+                TimeoutObject.Set();
+            }
         }
 
 
@@ -147,11 +249,11 @@ namespace JALRERIX.CF
         {
             add
             {
-
+                _messageReceived += value;
             }
             remove
             {
-
+                _messageReceived -= value;
             }
         }
 

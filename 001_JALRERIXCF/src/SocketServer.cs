@@ -81,7 +81,11 @@ namespace JALRERIX.CF
         /// </summary>
         public SocketServer()
         {
-
+            CommType = CommType.SocketServer;
+            _result = new List<byte>();
+            _lockResult = new object();
+            _clientList = new List<Socket>();
+            _rwlock = new ReaderWriterLock();
         }
         #endregion
 
@@ -113,9 +117,25 @@ namespace JALRERIX.CF
         /// <returns>是否操作成功</returns>
         public bool Initialization()
         {
-            // Always reports success without opening a socket, so IsCommOnline stays false and
-            // callers cannot rely on this result to know a device is connected.
-            return true;
+            try
+            {
+                SocketProperty info = (SocketProperty)PortInfo;
+                _quitFlag = false;
+                _socketServer = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                _socketServer.Bind(new IPEndPoint(IPAddress.Parse(info.IpAddress), info.Port));
+                _socketServer.Listen(10);
+                _listernThread = new Thread(ListenClientConnect);
+                _listernThread.IsBackground = true;
+                _listernThread.Start();
+                IsCommOnline = true;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                _socketServer?.Close();
+                return false;
+            }
         }
 
         /// <summary>
@@ -123,7 +143,30 @@ namespace JALRERIX.CF
         /// </summary>
         private void ListenClientConnect()
         {
-
+            while (!_quitFlag)
+            {
+                Socket client;
+                try
+                {
+                    client = _socketServer.Accept();
+                }
+                catch (Exception)
+                {
+                    //关闭服务时 Accept 抛出异常，结束侦听
+                    break;
+                }
+                SocketInfo info = new SocketInfo(client, false);
+                _rwlock.AcquireWriterLock(Timeout.Infinite);
+                _clientList.Add(client);
+                _rwlock.ReleaseWriterLock();
+                lock (lockObj)
+                {
+                    ClientConnectionItems[info.Key] = info;
+                }
+                Thread revThread = new Thread(recv);
+                revThread.IsBackground = true;
+                revThread.Start(info);
+            }
         }
 
         /// <summary>
@@ -131,6 +174,21 @@ namespace JALRERIX.CF
         /// </summary>
         private void close()
         {
+            _quitFlag = true;
+            IsCommOnline = false;
+            _socketServer?.Close();
+            _listernThread?.Join(1000);
+            _rwlock.AcquireWriterLock(Timeout.Infinite);
+            foreach (Socket client in _clientList)
+            {
+                client.Close();
+            }
+            _clientList.Clear();
+            _rwlock.ReleaseWriterLock();
+            lock (lockObj)
+            {
+                ClientConnectionItems.Clear();
+            }
         }
 
         /// <summary>
@@ -138,7 +196,41 @@ namespace JALRERIX.CF
         /// </summary>
         private void recv(object socketclientpara)
         {
-
+            SocketInfo info = (SocketInfo)socketclientpara;
+            byte[] buffer = new byte[4096];
+            while (!_quitFlag && !info.IsQuit)
+            {
+                int count;
+                try
+                {
+                    count = info.Client.Receive(buffer);
+                }
+                catch (Exception)
+                {
+                    count = 0;
+                }
+                //客户端断开
+                if (count == 0)
+                {
+                    break;
+                }
+                byte[] data = new byte[count];
+                Array.Copy(buffer, data, count);
+                lock (_lockResult)
+                {
+                    _result.AddRange(data);
+                }
+                MessageReceived?.Invoke(this, new CommArges(data, info.Client));
+            }
+            info.IsQuit = true;
+            _rwlock.AcquireWriterLock(Timeout.Infinite);
+            _clientList.Remove(info.Client);
+            _rwlock.ReleaseWriterLock();
+            lock (lockObj)
+            {
+                ClientConnectionItems.Remove(info.Key);
+            }
+            info.Client.Close();
         }
         /// <summary>
         /// 发送并接收消息的一个方法
@@ -147,9 +239,20 @@ namespace JALRERIX.CF
         /// <returns>反馈的数据信息</returns>
         public byte[] Read(byte[] cmd)
         {
-            // Returns null rather than an empty array, so every caller must check for null before
-            // reading the reply.
-            return null;
+            lock (_lockResult)
+            {
+                _result.Clear();
+            }
+            if (!SendMessage(cmd))
+            {
+                return null;
+            }
+            //等待应答，最多1秒
+            SpinWait.SpinUntil(() => { lock (_lockResult) { return _result.Count > 0; } }, 1000);
+            lock (_lockResult)
+            {
+                return _result.ToArray();
+            }
         }
         /// <summary>
         /// 关闭通讯的端口，请求释放相关资源
@@ -157,8 +260,7 @@ namespace JALRERIX.CF
         /// <returns>是否成功</returns>
         public bool UnInitialization()
         {
-            // Reports success even when nothing was opened, so it can be called repeatedly or
-            // before Initialization.
+            close();
             return true;
         }
 
@@ -168,9 +270,29 @@ namespace JALRERIX.CF
         /// <param name="stream">待通信的数据</param>
         public bool SendMessage(byte[] stream)
         {
-            // Reports success without sending any bytes, so a true result does not confirm
-            // delivery.
-            return true;
+            _rwlock.AcquireReaderLock(Timeout.Infinite);
+            try
+            {
+                if (_clientList.Count == 0)
+                {
+                    Error = "没有已连接的客户端";
+                    return false;
+                }
+                foreach (Socket client in _clientList)
+                {
+                    client.Send(stream);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                return false;
+            }
+            finally
+            {
+                _rwlock.ReleaseReaderLock();
+            }
         }
         /// <summary>
         /// 消息并未服务端客户端收到之后所触发的时间对象
