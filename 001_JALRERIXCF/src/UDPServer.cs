@@ -52,7 +52,8 @@ namespace JALRERIX.CF
         /// </summary>
         public UDPServer()
         {
-            
+            CommType = CommType.UdpServer;
+            _result = new List<byte>();
         }
 
         #endregion
@@ -87,9 +88,24 @@ namespace JALRERIX.CF
         /// <returns>是否操作成功</returns>
         public bool Initialization()
         {
-            // Always returns true without creating the socket or starting the listener thread, so
-            // IsCommOnline stays false after a successful call.
-            return true;
+            try
+            {
+                UDPProperty info = (UDPProperty)PortInfo;
+                _quitFlag = false;
+                _socketServer = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                _socketServer.Bind(new IPEndPoint(IPAddress.Parse(info.IpAddress), info.Port));
+                _listernThread = new Thread(ListenClientConnect);
+                _listernThread.IsBackground = true;
+                _listernThread.Start(_socketServer);
+                IsCommOnline = true;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                _socketServer?.Close();
+                return false;
+            }
         }
 
         /// <summary>
@@ -97,7 +113,29 @@ namespace JALRERIX.CF
         /// </summary>
         private void ListenClientConnect( object obj )
         {
-
+            Socket server = (Socket)obj;
+            byte[] buffer = new byte[65536];
+            while (!_quitFlag)
+            {
+                int count;
+                try
+                {
+                    _clientRemote = new IPEndPoint(IPAddress.Any, 0);
+                    count = server.ReceiveFrom(buffer, ref _clientRemote);
+                }
+                catch (Exception)
+                {
+                    //关闭服务时 ReceiveFrom 抛出异常，结束侦听
+                    break;
+                }
+                byte[] data = new byte[count];
+                Array.Copy(buffer, data, count);
+                lock (lockObj)
+                {
+                    _result.AddRange(data);
+                }
+                MessageReceived?.Invoke(this, new CommArges(data, _clientRemote));
+            }
         }
 
         /// <summary>
@@ -107,9 +145,20 @@ namespace JALRERIX.CF
         /// <returns>返回的结果数据</returns>
         public byte[] Read(byte[] cmd)
         {
-            // Returns null instead of reply data, so callers must handle a null result before
-            // using it.
-            return null;
+            lock (lockObj)
+            {
+                _result.Clear();
+            }
+            if (!SendMessage(cmd))
+            {
+                return null;
+            }
+            //等待应答，最多1秒
+            SpinWait.SpinUntil(() => { lock (lockObj) { return _result.Count > 0; } }, 1000);
+            lock (lockObj)
+            {
+                return _result.ToArray();
+            }
         }
 
         /// <summary>
@@ -118,8 +167,7 @@ namespace JALRERIX.CF
         /// <returns>是否成功</returns>
         public bool UnInitialization()
         {
-            // Reports success without stopping any thread or releasing the socket, and it is
-            // harmless to call before Initialization.
+            close();
             return true;
         }
 
@@ -128,8 +176,10 @@ namespace JALRERIX.CF
         /// </summary>
         private void close()
         {
-            // UDP服务不需要关闭
-            return;
+            _quitFlag = true;
+            IsCommOnline = false;
+            _socketServer?.Close();
+            _listernThread?.Join(1000);
         }
 
         /// <summary>
@@ -139,9 +189,17 @@ namespace JALRERIX.CF
         /// <returns></returns>
         public bool SendMessage(byte[] stream)
         {
-            // Returns true without sending anything, so success does not mean the remote device
-            // received the bytes.
-            return true;
+            try
+            {
+                UDPProperty info = (UDPProperty)PortInfo;
+                _socketServer.SendTo(stream, new IPEndPoint(IPAddress.Parse(info.ToIpAddress), info.ToPort));
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                return false;
+            }
         }
         /// <summary>
         /// 来自客户端的消息接收间间触发的方法
