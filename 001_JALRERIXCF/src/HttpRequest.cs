@@ -3,22 +3,20 @@ namespace JALRERIX.CF
     using System;
     using System.IO;
     using System.Net;
+    using System.Text;
 
     /// <summary>
     /// HTTP请求
     /// </summary>
     public class HttpRequest : IProtocolComm
     {
-        /// <summary>
-        /// Held as fields but never used by any shown method.
-        /// </summary>
         private HttpWebRequest _request;
 
         private Stream _st;
         private StreamReader _sr;
         private string _result;
         /// <summary>
-        /// Separate from _PortInfo; nothing shown assigns it.
+        /// Initialization 时取自 PortInfo
         /// </summary>
         private HttpProperty property;
 
@@ -41,6 +39,7 @@ namespace JALRERIX.CF
 
         public HttpRequest()
         {
+            CommType = CommType.Http;
         }
 
         #endregion Constructors
@@ -81,6 +80,8 @@ namespace JALRERIX.CF
         /// <returns></returns>
         public bool Initialization()
         {
+            property = (HttpProperty)PortInfo;
+            IsCommOnline = true;
             return true;
         }
 
@@ -90,6 +91,7 @@ namespace JALRERIX.CF
         /// <returns></returns>
         public bool UnInitialization()
         {
+            IsCommOnline = false;
             return true;
         }
 
@@ -100,6 +102,12 @@ namespace JALRERIX.CF
         /// <returns></returns>
         public bool SendMessage(byte[] stream)
         {
+            byte[] data = Read(stream);
+            if (data == null)
+            {
+                return false;
+            }
+            MessageReceived?.Invoke(this, new CommArges(data));
             return true;
         }
 
@@ -108,7 +116,31 @@ namespace JALRERIX.CF
         /// </summary>
         public byte[] Read(byte[] cmd)
         {
-            return null;
+            try
+            {
+                _request = (HttpWebRequest)WebRequest.Create(property.URL);
+                _request.Method = property.requestMethod.ToString();
+                //POST、PUT 带请求体
+                if (property.requestMethod == RequestMethod.POST || property.requestMethod == RequestMethod.PUT)
+                {
+                    _request.ContentLength = cmd.Length;
+                    using (_st = _request.GetRequestStream())
+                    {
+                        _st.Write(cmd, 0, cmd.Length);
+                    }
+                }
+                using (WebResponse response = _request.GetResponse())
+                using (_sr = new StreamReader(response.GetResponseStream()))
+                {
+                    _result = _sr.ReadToEnd();
+                }
+                return Encoding.UTF8.GetBytes(_result);
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                return null;
+            }
         }
 
         #endregion Public Methods
