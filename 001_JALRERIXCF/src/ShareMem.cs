@@ -21,6 +21,7 @@ namespace JALRERIX.CF
         /// 构造函数
         /// </summary>
         public ShareMem() { 
+            CommType = CommType.ShareMem;
         }
 
         #region 属性
@@ -46,21 +47,45 @@ namespace JALRERIX.CF
         #endregion
 
         /// <summary>
-        /// Always reports success; no setup is done here.
+        /// 按ShareMemName和MemSize打开共享内存
         /// </summary>
         public bool Initialization()
         {
-            return true;
+            try
+            {
+                ShareMemProperty info = (ShareMemProperty)PortInfo;
+                MemDB = new ShareOperation(info.ShareMemName, info.MemSize);
+                IsCommOnline = true;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Error = "通讯接口出现异常:" + ex.Message;
+                return false;
+            }
         }
 
         public bool UnInitialization()
         {
+            close();
             return true;
         }
 
+        /// <summary>
+        /// 写入共享内存
+        /// </summary>
         public bool SendMessage(byte[] stream)
         {
-            return true;
+            try
+            {
+                MemDB.Write(stream);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Error = "通讯接口出现异常:" + ex.Message;
+                return false;
+            }
         }
         /// <summary>
         /// 读取共享内存数据
@@ -69,13 +94,24 @@ namespace JALRERIX.CF
         /// <returns></returns>
         public  byte[] Read(byte[] cmd)
         {
-            return new byte[0];
+            try
+            {
+                return MemDB.Read();
+            }
+            catch (Exception ex)
+            {
+                Error = "通讯接口出现异常:" + ex.Message;
+                return null;
+            }
         }
 
         private void close()
         {
             try
             {
+                IsCommOnline = false;
+                MemDB?.Dispose();
+                MemDB = null;
             }
             catch (Exception ex)
             {

@@ -23,6 +23,10 @@ namespace JALRERIX.Tests
         {
             IProtocolComm comm = CommSimpleFactory.CreateComm(new SocketProperty(false) { CommType = type });
             Assert.Equal(className, comm?.GetType().Name);
+            if (comm != null)
+            {
+                Assert.Equal(type, comm.CommType);
+            }
         }
 
         [Fact]
