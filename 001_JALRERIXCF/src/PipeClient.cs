@@ -73,6 +73,7 @@ namespace JALRERIX.CF
             try
             {
                 var info = (PipeProperty)PortInfo;
+                _isQuit = false;
                 // Connect() with no timeout blocks until the named server accepts, so this call
                 // does not return while no server is listening on the pipe.
                 _pipeClient = new NamedPipeClientStream(info.serverName, info.pipeName, PipeDirection.InOut, PipeOptions.None,
@@ -115,18 +116,18 @@ namespace JALRERIX.CF
                     }
 
                     // ReadLine blocks until a full line arrives and returns null once the server
-                    // closes its end; null and empty lines raise no event, so the loop then keeps
-                    // polling every 50 ms.
+                    // closes its end, which closes the channel; empty lines raise no event.
                     var result = _sr.ReadLine();
+                    if (result == null)
+                    {
+                        close();
+                        break;
+                    }
                     if (!String.IsNullOrEmpty(result))
                     {
                         List<byte> rec = new List<byte>();
-                        // Each char is cut to its low byte, so only characters up to 0xFF come
-                        // through unchanged; anything wider loses its high byte.
-                        foreach (var item in result)
-                        {
-                            rec.Add((byte)item);
-                        }
+                        // The text goes back to bytes with the encoding SendMessage decodes with.
+                        rec.AddRange(Encoding.Default.GetBytes(result));
                         _result.AddRange(rec);
                         // The handler runs on a pool thread so a slow subscriber cannot stall
                         // reading; events for successive lines may therefore arrive out of order.
@@ -167,9 +168,8 @@ namespace JALRERIX.CF
         {
             try
             {
-                // The bytes are decoded with the machine's default code page, while the reader
-                // side rebuilds bytes char by char, so only single-byte text makes the round trip
-                // intact.
+                // The bytes are decoded with the machine's default code page, and the reader side
+                // encodes the line back to bytes with the same encoding.
                 var str = System.Text.Encoding.Default.GetString(stream);
                 _sw.WriteLine(str);
                 _sw.Flush();
@@ -180,7 +180,7 @@ namespace JALRERIX.CF
             }
             catch (Exception ex)
             {
-                String err = $"{_pipeClient.ToString()}发送数据异常，原因：{ex}";
+                String err = $"{_pipeClient?.ToString()}发送数据异常，原因：{ex}";
                 Log.NLogDebug(err);
                 return false;
             }

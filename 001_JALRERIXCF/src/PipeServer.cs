@@ -87,13 +87,15 @@ namespace JALRERIX.CF
             try
             {
                 var info = (PipeProperty)PortInfo;
+                _isQuit = false;
                 // Waiting for a client blocks, so it runs on its own thread; Initialization
-                // returns true and reports online before any client has connected.
+                // returns true and reports online before any client has connected, and the wait
+                // thread takes that back if the pipe cannot be made.
+                IsCommOnline = true;
                 _waitThread = new Thread(waitConnect);
                 _waitThread.IsBackground = true;
                 _waitThread.Name = "PipeServer";
                 _waitThread.Start();
-                IsCommOnline = true;
                 return true;
             }
             catch (Exception ex)
@@ -115,9 +117,19 @@ namespace JALRERIX.CF
             var info = (PipeProperty)PortInfo;
             Log.NLogDebug("初始化PipeServer");
             // maxNumberOfServerInstances is 1, so a second server with the same pipe name on this
-            // machine fails to construct while this one exists; the failure throws on the wait
-            // thread, outside Initialization's try.
-            _pipeServer = new NamedPipeServerStream(info.pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            // machine fails to construct while this one exists; the failure is kept in Error and
+            // the channel goes offline.
+            try
+            {
+                _pipeServer = new NamedPipeServerStream(info.pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            }
+            catch (Exception ex)
+            {
+                _error = $"{Thread.CurrentThread.Name}：{CommType.PipeServer.GetDescription()}打开失败,{info.ToString()},{ex.Message}";
+                Log.NLogError(_error);
+                IsCommOnline = false;
+                return;
+            }
             //等待连接
             Log.NLogDebug($"等待连接..");
             // Blocks the wait thread until one client connects; only that single client is served.
@@ -151,18 +163,20 @@ namespace JALRERIX.CF
                 {
                     if (_isQuit)
                         break;
-                    // Returns null when the client disconnects; that does not end the loop, which
-                    // keeps polling every 50 ms.
+                    // Returns null when the client disconnects: the pipe is released and the
+                    // server listens for the next client.
                     var result = _sr.ReadLine();
+                    if (result == null)
+                    {
+                        this.DisposeReadThread();
+                        waitConnect();
+                        break;
+                    }
                     if (!String.IsNullOrEmpty(result))
                     {
                         List<byte> rec = new List<byte>();
-                        foreach (var item in result)
-                        {
-                            // Each char is cut to its low byte, so only characters up to 0xFF
-                            // survive unchanged.
-                            rec.Add((byte)item);
-                        }
+                        // The text goes back to bytes with the encoding SendMessage decodes with.
+                        rec.AddRange(Encoding.Default.GetBytes(result));
                         _result.AddRange(rec);
                         // Handlers run on pool threads, so events for successive lines may be
                         // delivered out of order.
@@ -271,8 +285,8 @@ namespace JALRERIX.CF
         {
             try
             {
-                // Default code page decoding pairs with the char-to-byte cast on the reader side,
-                // so only single-byte text round-trips intact.
+                // Default code page decoding pairs with the reader side, which encodes the line
+                // back to bytes with the same encoding.
                 var str = System.Text.Encoding.Default.GetString(stream);
                 _sw.WriteLine(str);
                 _sw.Flush();
@@ -281,7 +295,7 @@ namespace JALRERIX.CF
             }
             catch (Exception ex)
             {
-                String err = $"{_pipeServer.ToString()}发送数据异常，原因：{ex}";
+                String err = $"{_pipeServer?.ToString()}发送数据异常，原因：{ex}";
                 Log.NLogDebug(err);
                 return false;
             }

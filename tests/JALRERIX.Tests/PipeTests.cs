@@ -25,21 +25,21 @@ namespace JALRERIX.Tests
             IProtocolComm client = Open(false, name);
             var atServer = new BlockingCollection<string>();
             var atClient = new BlockingCollection<string>();
-            server.MessageReceived += (s, e) => atServer.Add(Encoding.ASCII.GetString(e.Stream));
-            client.MessageReceived += (s, e) => atClient.Add(Encoding.ASCII.GetString(e.Stream));
+            server.MessageReceived += (s, e) => atServer.Add(Encoding.UTF8.GetString(e.Stream));
+            client.MessageReceived += (s, e) => atClient.Add(Encoding.UTF8.GetString(e.Stream));
 
             Assert.True(server.Initialization());
             Assert.True(client.Initialization());
             Assert.True(client.IsCommOnline);
             Thread.Sleep(200);
 
-            Assert.True(client.SendMessage(Encoding.ASCII.GetBytes("hello server")));
+            Assert.True(client.SendMessage(Encoding.UTF8.GetBytes("hello 服务端")));
             Assert.True(atServer.TryTake(out string got, 5000));
-            Assert.Equal("hello server", got);
+            Assert.Equal("hello 服务端", got);
 
-            Assert.True(server.SendMessage(Encoding.ASCII.GetBytes("hello client")));
+            Assert.True(server.SendMessage(Encoding.UTF8.GetBytes("hello 客户端")));
             Assert.True(atClient.TryTake(out got, 5000));
-            Assert.Equal("hello client", got);
+            Assert.Equal("hello 客户端", got);
 
             Assert.Equal("pong", Encoding.ASCII.GetString(server.ReadFromPeerAnswering(client, "ping", "pong")));
             Assert.Equal("pong2", Encoding.ASCII.GetString(client.ReadFromPeerAnswering(server, "ping2", "pong2")));
@@ -48,6 +48,60 @@ namespace JALRERIX.Tests
             Assert.True(server.UnInitialization());
             Assert.False(client.IsCommOnline);
             Assert.False(server.IsCommOnline);
+        }
+
+        [Fact]
+        public void ServerServesTheNextClientAndOpensAgainAfterClose()
+        {
+            string name = "jalrerix-test-" + Guid.NewGuid().ToString("N");
+            IProtocolComm server = Open(true, name);
+            var atServer = new BlockingCollection<string>();
+            server.MessageReceived += (s, e) => atServer.Add(Encoding.UTF8.GetString(e.Stream));
+            Assert.True(server.Initialization());
+            Thread.Sleep(200);
+
+            IProtocolComm first = Open(false, name);
+            Assert.True(first.Initialization());
+            Assert.True(first.UnInitialization());
+            Thread.Sleep(200);
+            IProtocolComm second = Open(false, name);
+            var atSecond = new BlockingCollection<string>();
+            second.MessageReceived += (s, e) => atSecond.Add(Encoding.UTF8.GetString(e.Stream));
+            Assert.True(second.Initialization());
+            Assert.True(second.SendMessage(Encoding.UTF8.GetBytes("second client")));
+            Assert.True(atServer.TryTake(out string got, 5000));
+            Assert.Equal("second client", got);
+
+            // The server closes its end: the client goes offline.
+            Assert.True(server.UnInitialization());
+            Assert.True(SpinWait.SpinUntil(() => !second.IsCommOnline, 5000));
+
+            Assert.True(server.Initialization());
+            Thread.Sleep(200);
+            Assert.True(second.Initialization());
+            Assert.True(second.SendMessage(Encoding.UTF8.GetBytes("after reopen")));
+            Assert.True(atServer.TryTake(out got, 5000));
+            Assert.Equal("after reopen", got);
+            Assert.True(server.SendMessage(Encoding.UTF8.GetBytes("reopened")));
+            Assert.True(atSecond.TryTake(out got, 5000));
+            Assert.Equal("reopened", got);
+            Assert.True(second.UnInitialization());
+            Assert.True(server.UnInitialization());
+        }
+
+        [Fact]
+        public void SecondServerOnTheSameNameGoesOfflineAndProcessGoesOn()
+        {
+            string name = "jalrerix-test-" + Guid.NewGuid().ToString("N");
+            IProtocolComm first = Open(true, name);
+            IProtocolComm second = Open(true, name);
+            Assert.True(first.Initialization());
+            Thread.Sleep(200);
+            second.Initialization();
+            Assert.True(SpinWait.SpinUntil(() => !second.IsCommOnline, 5000));
+            Assert.Contains("打开失败", second.Error);
+            Assert.True(first.IsCommOnline);
+            Assert.True(first.UnInitialization());
         }
 
         [Fact]
