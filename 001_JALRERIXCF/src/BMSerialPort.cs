@@ -65,15 +65,15 @@ namespace JALRERIX.CF
                 // Handlers run synchronously on the port thread, so a slow handler delays the next
                 // read.
                 if (MessageReceived != null)
-                    MessageReceived(this, new CommArges(buffer, intCounter));
+                    MessageReceived(this, new CommArges(buffer, this));
 
                 // Read 等待的应答
                 _result = buffer;
             }
             catch (Exception ex)
             {
-                // Only the message survives; the original exception type and stack trace are lost.
-                throw new Exception(ex.Message);
+                // No caller waits on this thread to catch a fault, so it is kept in Error.
+                Error = ex.Message;
             }
         }
 

@@ -48,6 +48,11 @@ namespace JALRERIX.Tests
                 new Thread(() => { try { if (peer.ReadLine() == "ID?") peer.Write("OK"); } catch (Exception) { } }).Start();
                 Assert.Equal("OK", Encoding.ASCII.GetString(comm.Read(Encoding.ASCII.GetBytes("ID?\n"))));
 
+                // A fault on the port's event thread is kept in Error; the process goes on.
+                comm.MessageReceived += (s, e) => throw new InvalidOperationException("handler failed");
+                peer.Write(new byte[] { 4 }, 0, 1);
+                Assert.True(SpinWait.SpinUntil(() => comm.Error == "handler failed", 5000));
+
                 Assert.True(comm.UnInitialization());
                 Assert.False(comm.IsCommOnline);
             }
