@@ -128,8 +128,8 @@ namespace JALRERIX.CF
             // Only one subscriber is held: each add replaces the previous handler rather than
             // combining with it.
             add { _messageReceived = value; }
-            // Any removal clears the handler, whichever delegate is passed in.
-            remove { _messageReceived = null; }
+            // Only the handler that is held is removed.
+            remove { _messageReceived -= value; }
         }
     }
 }

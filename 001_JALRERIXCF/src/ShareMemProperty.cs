@@ -51,7 +51,7 @@ namespace JALRERIX.CF
 
         public override void Reset()
         {
-            CommName = "Serial";
+            CommName = "ShareMem";
             CommType = CommType.ShareMem;
             CommParaVolatility = false;
             // The Windows "Global\" prefix puts the mapping in the global namespace, so it is
