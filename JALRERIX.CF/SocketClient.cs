@@ -2,8 +2,10 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Timers;
 using System.Collections.Generic;
 using System.IO.Ports;
+using JALRERIX.CF;
 
 namespace JALRERIX.CF
 {
