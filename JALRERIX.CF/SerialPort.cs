@@ -1,6 +1,0 @@
-using System.IO.Ports;
-using JALRERIX.CF;
-
-namespace JALRERIX.CF
-{
-}
