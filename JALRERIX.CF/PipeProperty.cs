@@ -34,7 +34,7 @@ namespace JALRERIX.CF
         {
             // MemberwiseClone is shallow, but every field here is a string or value type, so the
             // copy shares nothing mutable.
-            return (CommunicationProperty)MemberwiseClone();
+            return MemberwiseClone();
         }
         public override void Reset()
         {

@@ -174,13 +174,12 @@ namespace JALRERIX.CF
                     }
                     if (!String.IsNullOrEmpty(result))
                     {
-                        List<byte> rec = new List<byte>();
                         // The text goes back to bytes with the encoding SendMessage decodes with.
-                        rec.AddRange(Encoding.Default.GetBytes(result));
+                        byte[] rec = Encoding.Default.GetBytes(result);
                         _result.AddRange(rec);
                         // Handlers run on pool threads, so events for successive lines may be
                         // delivered out of order.
-                        Task.Run(() => _messageReceived?.Invoke(this, new CommArges(rec.ToArray(), this)));
+                        Task.Run(() => _messageReceived?.Invoke(this, new CommArges(rec, this)));
                     }
                     Thread.Sleep(50);
                 }

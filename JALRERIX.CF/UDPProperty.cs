@@ -62,8 +62,7 @@ namespace JALRERIX.CF
             // MemberwiseClone copies every field, including the inherited ones; the four address
             // and port values here are strings and ints, so the clone shares no mutable state with
             // the source.
-            UDPProperty comm = MemberwiseClone() as UDPProperty;
-            return comm;
+            return MemberwiseClone();
         }
         /// <summary>
         /// 重置UDP的参数为初始值

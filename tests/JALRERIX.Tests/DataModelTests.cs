@@ -31,7 +31,7 @@ namespace JALRERIX.Tests
                 Assert.Null(json[hidden]);
             }
 
-            JObject response = JObject.Parse(JsonConvert.SerializeObject(new BaseResponse { ResponseCode = 100, IsCharge = true }));
+            JObject response = JObject.Parse(JsonConvert.SerializeObject(new BaseResponse { ResponseCode = (int)ResponseCodes.SUCCESS, IsCharge = true }));
             Assert.Equal("接口调用成功", (string)response["ResponseText"]);
             Assert.Null(response["IsCharge"]);
             Assert.Null(response["QueryLogID"]);
