@@ -83,7 +83,7 @@ namespace JALRERIX.CF
                 _sr = new StreamReader(_pipeClient);
                 // The reader thread starts only after the writer and reader exist, because it
                 // reads from _sr at once.
-                revThread = new Thread(_revThread);
+                revThread = new Thread(recv);
                 revThread.IsBackground = true;
                 revThread.Name = "PipeClient接收";
                 revThread.Start();
@@ -103,7 +103,7 @@ namespace JALRERIX.CF
         /// <summary>
         /// 监听服务端返回
         /// </summary>
-        private void _revThread()
+        private void recv()
         {
             try
             {

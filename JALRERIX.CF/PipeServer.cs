@@ -143,7 +143,7 @@ namespace JALRERIX.CF
                 return;
             }
             Log.NLogDebug($"连接成功");
-            revThread = new Thread(_revThread);
+            revThread = new Thread(recv);
             revThread.Name = "PipeServer接收";
             revThread.IsBackground = true;
             revThread.Start();
@@ -151,7 +151,7 @@ namespace JALRERIX.CF
         /// <summary>
         /// 监听
         /// </summary>
-        private void _revThread()
+        private void recv()
         {
             try
             {

@@ -60,7 +60,7 @@ namespace JALRERIX.CF
 
         #endregion
 
-        #region IAssembly 成员
+        #region IProtocolComm 成员
 
         /// <summary>
         /// 获取错误消息
