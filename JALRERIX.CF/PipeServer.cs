@@ -118,9 +118,14 @@ namespace JALRERIX.CF
             Log.NLogDebug("初始化PipeServer");
             // maxNumberOfServerInstances is 1, so a second server with the same pipe name on this
             // machine fails to construct while this one exists; the failure is kept in Error and
-            // the channel goes offline.
+            // the channel goes offline. No pipe is made while close runs (it holds lockObj) or
+            // after it.
+            if (!Monitor.TryEnter(lockObj))
+                return;
             try
             {
+                if (_isQuit)
+                    return;
                 _pipeServer = new NamedPipeServerStream(info.pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
             }
             catch (Exception ex)
@@ -129,6 +134,10 @@ namespace JALRERIX.CF
                 Log.NLogError(_error);
                 IsCommOnline = false;
                 return;
+            }
+            finally
+            {
+                Monitor.Exit(lockObj);
             }
             //等待连接
             Log.NLogDebug($"等待连接..");
@@ -164,11 +173,23 @@ namespace JALRERIX.CF
                     if (_isQuit)
                         break;
                     // Returns null when the client disconnects: the pipe is released and the
-                    // server listens for the next client.
+                    // server listens for the next client. A close running at the same time
+                    // (holding lockObj) releases the pipe itself, and this thread ends.
                     var result = _sr.ReadLine();
                     if (result == null)
                     {
-                        this.DisposeReadThread();
+                        if (!Monitor.TryEnter(lockObj))
+                            break;
+                        try
+                        {
+                            if (_isQuit)
+                                break;
+                            this.DisposeReadThread();
+                        }
+                        finally
+                        {
+                            Monitor.Exit(lockObj);
+                        }
                         waitConnect();
                         break;
                     }

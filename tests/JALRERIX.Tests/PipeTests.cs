@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.Text;
 using System.Threading;
 using JALRERIX.CF;
@@ -87,6 +88,29 @@ namespace JALRERIX.Tests
             Assert.Equal("reopened", got);
             Assert.True(second.UnInitialization());
             Assert.True(server.UnInitialization());
+        }
+
+        [Fact]
+        public void ServerClosesRightAfterItsClientLeaves()
+        {
+            string name = "jalrerix-test-" + Guid.NewGuid().ToString("N");
+            IProtocolComm server = Open(true, name);
+            var atServer = new BlockingCollection<string>();
+            server.MessageReceived += (s, e) => atServer.Add(Encoding.UTF8.GetString(e.Stream));
+            // The close races the reader thread that sees the client leave; a fault shows in some
+            // rounds only.
+            for (int i = 0; i < 40; i++)
+            {
+                Assert.True(server.Initialization());
+                IProtocolComm client = Open(false, name);
+                Assert.True(client.Initialization());
+                Assert.True(client.SendMessage(Encoding.UTF8.GetBytes("bye")));
+                Assert.True(atServer.TryTake(out _, 5000));
+                Assert.True(client.UnInitialization());
+                var watch = Stopwatch.StartNew();
+                Assert.True(server.UnInitialization());
+                Assert.InRange(watch.ElapsedMilliseconds, 0, 500);
+            }
         }
 
         [Fact]
